@@ -37,6 +37,8 @@ namespace DecisionTableCreator
             // the table increments TotalActions.
             this.Name = table.TotalActions.ToString(CultureInfo.InvariantCulture);
             this.ContextMenuStrip = contextMenu;
+            // Mono gives a TextBox its own edit menu, which would be shown in place of this one.
+            this.ContextMenu = null;
             contextMenu.MouseLeave += new EventHandler(ContextMenuLeave);
             contextMenu.MouseEnter += new EventHandler(ContextMenuEnter);
             contextMenuMoveUp.Click += new EventHandler(MoveUpMenuItemClick);

@@ -49,6 +49,8 @@ namespace DecisionTableCreator
             // appended.
             this.Name = table.TotalConditions.ToString(CultureInfo.InvariantCulture);
             this.ContextMenuStrip = this.contextMenu;
+            // Mono gives a TextBox its own edit menu, which would be shown in place of this one.
+            this.ContextMenu = null;
 
             this.contextMenu.MouseLeave += new System.EventHandler(this.ContextMenuLeave);
             this.contextMenu.MouseEnter += new System.EventHandler(this.ContextMenuEnter);

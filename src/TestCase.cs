@@ -231,11 +231,14 @@ namespace DecisionTableCreator
 
             for (int i = 0; i < tableLocal.TotalConditions; i++)
             {
-                // The loop compares value with 2^i but does nothing with the result, so the
-                // pattern is never applied.
-                if (value >= (Convert.ToInt16(Math.Pow(2, i))))
+                // Condition 0 takes the most significant of the TotalConditions bits of value.
+                if ((value & Convert.ToInt16(Math.Pow(2, tableLocal.TotalConditions - 1 - i))) != 0)
                 {
-
+                    cellCondition[i].Text = "1";
+                }
+                else
+                {
+                    cellCondition[i].Text = "0";
                 }
             }
         }
