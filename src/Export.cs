@@ -112,8 +112,11 @@ namespace DecisionTableCreator
 
     #region StaticMembers
 
-        private static void SaveAsFile()
+        private static bool SaveAsFile()
         {
+            bool
+                result = false;
+
             SaveFileDialog
                 saveFile = new SaveFileDialog();
 
@@ -128,12 +131,14 @@ namespace DecisionTableCreator
             {
                 if (!string.IsNullOrEmpty(saveFile.FileName))
                 {
-                    WriteToFile(
+                    result = WriteToFile(
                         saveFile.FileName);
                 }
 
 
             }
+
+            return (result);
         }
 
         /// <summary>
@@ -344,7 +349,7 @@ namespace DecisionTableCreator
 
         /// <summary>
         /// Any failure while creating or writing the file is caught and reported as false. The
-        /// writer is not closed if Write throws.
+        /// writer is closed in either case.
         /// </summary>
         private static bool WriteToFile(string fileName)
         {
@@ -360,20 +365,22 @@ namespace DecisionTableCreator
             try
             {
 
-                outputFile = File.CreateText(fileName);
+                using (outputFile = File.CreateText(fileName))
+                {
 
-                html.Append("<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01 Transitional//EN\" \"http://www.w3.org/TR/html4/loose.dtd\">\n");
-                html.Append("<HTML>\n");
-                html.Append("<HEAD>\n");
-                html.Append("\t<TITLE>Output from Decision Table Creator</TITLE>\n");
-                html.Append("</HEAD>\n");
+                    html.Append("<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01 Transitional//EN\" \"http://www.w3.org/TR/html4/loose.dtd\">\n");
+                    html.Append("<HTML>\n");
+                    html.Append("<HEAD>\n");
+                    html.Append("\t<TITLE>Output from Decision Table Creator</TITLE>\n");
+                    html.Append("</HEAD>\n");
 
-                CreateBody(html);
+                    CreateBody(html);
 
-                html.Append("</HTML>");
+                    html.Append("</HTML>");
 
-                outputFile.Write(html.ToString());
-                outputFile.Close();
+                    outputFile.Write(html.ToString());
+                    outputFile.Close();
+                }
 
                 result = true;
 
@@ -391,14 +398,11 @@ namespace DecisionTableCreator
         }
 
         /// <summary>
-        /// Always returns true, even when the dialog is cancelled or the write fails, because
-        /// SaveAsFile does not pass the result on.
+        /// Returns false when the dialog is cancelled or the write fails.
         /// </summary>
         public bool ExportToHTML()
         {
-            SaveAsFile();
-
-            return (true);
+            return (SaveAsFile());
         }
 
         #endregion

@@ -586,10 +586,13 @@ namespace DecisionTableCreator {
         }
 
         public void InsertTestCase(int index) {
+            // At full capacity no column is added, so none is shifted or cleared.
+            if (this.totalTestCases >= this.maxTestCase) {
+                return;
+            }
             this.AddTestCase();
 
-            // Shifts columns right from the end so no text is overwritten before it is copied; if
-            // AddTestCase did nothing at full capacity, the last column's content is lost.
+            // Shifts columns right from the end so no text is overwritten before it is copied.
             for (var e = this.totalTestCases - 1; e > index; e--) {
                 for (var i = 0; i < this.TotalConditions; i++) {
                     this.testCases[e].CellCondition[i].Text = this.testCases[e - 1].CellCondition[i].Text;
@@ -607,6 +610,9 @@ namespace DecisionTableCreator {
         }
 
         public void DuplicateTestCase(int index) {
+            if (this.totalTestCases >= this.maxTestCase) {
+                return;
+            }
             this.InsertTestCase(index);
 
             for (var i = 0; i < this.TotalConditions; i++) {

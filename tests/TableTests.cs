@@ -112,6 +112,17 @@ namespace DecisionTableCreator.Tests
             Assert.Equal(new[] { "0", "1", "?", "?" }, Enumerable.Range(0, 4).Select(Conditions));
             Assert.False(this.table.TestCases[4].Visible);
             Assert.Equal("=  2 of 2", Find("textBoxCoverage").Text);
+
+            // With every slot in use, inserting or duplicating changes no column.
+            while (this.table.TotalTestCases < this.table.MaxTestCase)
+            {
+                this.table.AddTestCase();
+            }
+            SetConditions(this.table.MaxTestCase - 1, "1");
+            this.table.InsertTestCase(0);
+            this.table.DuplicateTestCase(this.table.MaxTestCase - 1);
+            Assert.Equal("0", Conditions(0));
+            Assert.Equal("1", Conditions(this.table.MaxTestCase - 1));
         }
 
         [Fact]
