@@ -319,7 +319,7 @@ namespace DecisionTableCreator
             // total_table_count is counted here but is not read anywhere in this method.
             for (int i = 0; i < table.TotalTestCases; i++)
             {
-                if (table.Split[i] == 1)
+                if (table.Split[i] == (int)SPLIT.ON)
                 {
                     total_table_count++;
                 }
@@ -332,7 +332,7 @@ namespace DecisionTableCreator
             {
                 // The bound on j stops at the last test case, so the final table always ends there
                 // even if no split flag is set on it.
-                while (table.Split[j] == 0 && j < table.TotalTestCases - 1)
+                while (table.Split[j] == (int)SPLIT.OFF && j < table.TotalTestCases - 1)
                 {
                     j++;
                 }

@@ -57,7 +57,7 @@ namespace DecisionTableCreator
             this.cellCondition = new Cell[table.MaxCondition];
             for (i = 0; i < table.MaxCondition; i++)
             {
-                this.cellCondition[i] = new Cell(table, 0);
+                this.cellCondition[i] = new Cell(table, (int)Classification.CONDITION);
                 this.cellCondition[i].Visible = false;
                 form.Controls.Add(this.cellCondition[i]);
             }
