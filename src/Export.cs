@@ -81,8 +81,7 @@ namespace DecisionTableCreator
             }
             catch
             {
-                MessageBox
-                    message = new MessageBox("Error occurred while copying to Clipboard");
+                new MessageBox("Error occurred while copying to Clipboard");
 
                 result = false;
 
@@ -119,9 +118,6 @@ namespace DecisionTableCreator
 
             SaveFileDialog
                 saveFile = new SaveFileDialog();
-
-            Setting
-                setting = Setting.Instance;
 
             saveFile.Title = "Save information as HTML file";
             saveFile.Filter = "HTML file (*.html)|*.html";
@@ -309,21 +305,7 @@ namespace DecisionTableCreator
                 table = Table.Instance;
 
 
-            int
-                current_table_count = 1,
-                total_table_count = 1;
-
-
             html.Append("<BODY>\n");
-
-            // total_table_count is counted here but is not read anywhere in this method.
-            for (int i = 0; i < table.TotalTestCases; i++)
-            {
-                if (table.Split[i] == (int)SPLIT.ON)
-                {
-                    total_table_count++;
-                }
-            }
 
             // Each pass runs j forward to the next split flag or to the last test case, then draws
             // the range from i to j inclusive. For example, with 5 test cases and Split[1] = 1,
@@ -339,7 +321,6 @@ namespace DecisionTableCreator
 
                 DrawTable(html, i, j + 1);
 
-                current_table_count++;
                 j++;
             }
 
@@ -387,8 +368,7 @@ namespace DecisionTableCreator
             }
             catch
             {
-                MessageBox
-                    message = new MessageBox("Error occurred while saving file");
+                new MessageBox("Error occurred while saving file");
 
                 result = false;
 

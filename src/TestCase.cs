@@ -445,13 +445,11 @@ namespace DecisionTableCreator
             int
                 testCase = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
 
-            {
-                // The flag is set on the test case at index testCase from the table, not on this
-                // label directly, so the two must be the same object for the Enable and Disable
-                // menu items to reflect the change.
-                tableLocal.TestCases[testCase].Excluded = false;
-                UpdatePopupMenu();
-            }
+            // The flag is set on the test case at index testCase from the table, not on this
+            // label directly, so the two must be the same object for the Enable and Disable
+            // menu items to reflect the change.
+            tableLocal.TestCases[testCase].Excluded = false;
+            UpdatePopupMenu();
         }
 
         private void ContextMenuDisableClick(object sender, EventArgs e)
@@ -459,10 +457,8 @@ namespace DecisionTableCreator
             int
                 testCase = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
 
-            {
-                tableLocal.TestCases[testCase].Excluded = true;
-                UpdatePopupMenu();
-            }
+            tableLocal.TestCases[testCase].Excluded = true;
+            UpdatePopupMenu();
         }
 
         /// <summary>
