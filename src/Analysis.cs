@@ -133,13 +133,13 @@ namespace DecisionTableCreator
         /// <returns>Return value indicates whether test cases are similar.</returns>
         public bool TestCasesEqual()
         {
-            bool isIdentical, existsHigher;
+            bool isIdentical, existsConflict;
             int column, columnChecker, row;
             bool isSimilar;
             Setting setting = Setting.Instance;
 
             isSimilar = false;
-            existsHigher = false;
+            existsConflict = false;
             for (column = 0; column < tableLocal.TotalTestCases - 1 && !isSimilar; column++)
             {
                 for (columnChecker = column + 1; columnChecker < tableLocal.TotalTestCases && !isSimilar; columnChecker++)
@@ -147,13 +147,13 @@ namespace DecisionTableCreator
                     // Both flags are reset for every pair, so a result from an earlier pair never
                     // carries into the next one.
                     isIdentical = true;
-                    existsHigher = false;
+                    existsConflict = false;
                     for (row = 0; row < tableLocal.TotalConditions && isIdentical; row++)
                     {
                         // Only "0", "1" and "X" are comparable, and any other text on either side
                         // breaks the match. "X" matches anything, so "0" against "X" still counts
                         // as a match. A "0"/"1" conflict does not break the match; it sets
-                        // existsHigher instead.
+                        // existsConflict instead.
                         switch (tableLocal.TestCases[column].CellCondition[row].Text)
                         {
                             case "0":
@@ -162,7 +162,7 @@ namespace DecisionTableCreator
                                     case "0":
                                         break;
                                     case "1":
-                                        existsHigher = true;
+                                        existsConflict = true;
                                         break;
                                     case "X":
                                         break;
@@ -175,7 +175,7 @@ namespace DecisionTableCreator
                                 switch (tableLocal.TestCases[columnChecker].CellCondition[row].Text)
                                 {
                                     case "0":
-                                        existsHigher = true;
+                                        existsConflict = true;
                                         break;
                                     case "1":
                                         break;
@@ -207,7 +207,7 @@ namespace DecisionTableCreator
                     }
                     // A pair counts as similar only when no "0"/"1" conflict was found in any
                     // condition row.
-                    if (!existsHigher && isIdentical)
+                    if (!existsConflict && isIdentical)
                     {
                         isSimilar = true;
                         // Every condition cell of both columns is recoloured, not just the rows

@@ -70,29 +70,29 @@ namespace DecisionTableCreator
             Setting cSetting = Setting.Instance;
             // Highlights this condition's cell in every test case while the context menu is under
             // the mouse.
-            int column = System.Convert.ToInt16(this.Name, CultureInfo.InvariantCulture);
+            int row = System.Convert.ToInt16(this.Name, CultureInfo.InvariantCulture);
 
             this.BackColor = cSetting.ColorBackgroundItemSelected;
             this.ForeColor = cSetting.ColorForegroundItemSelected;
             for (q = 0; q < this.tableLocal.TotalTestCases; q++)
             {
-                this.tableLocal.TestCases[q].CellCondition[column].BackColor = cSetting.ColorBackgroundItemSelected;
-                this.tableLocal.TestCases[q].CellCondition[column].ForeColor = cSetting.ColorForegroundItemSelected;
+                this.tableLocal.TestCases[q].CellCondition[row].BackColor = cSetting.ColorBackgroundItemSelected;
+                this.tableLocal.TestCases[q].CellCondition[row].ForeColor = cSetting.ColorForegroundItemSelected;
             }
         }
 
         private void ContextMenuLeave(Object sender, EventArgs e)
         {
             int q;
-            int column = System.Convert.ToInt16(this.Name, CultureInfo.InvariantCulture);
+            int row = System.Convert.ToInt16(this.Name, CultureInfo.InvariantCulture);
 
             for (q = 0; q < this.tableLocal.TotalTestCases; q++)
             {
                 // Null check only here, not on enter, so the leave path tolerates rows with no
                 // cell at this index.
-                if (this.tableLocal.TestCases[q].CellCondition[column] != null)
+                if (this.tableLocal.TestCases[q].CellCondition[row] != null)
                 {
-                    this.tableLocal.TestCases[q].CellCondition[column].UpdateCell();
+                    this.tableLocal.TestCases[q].CellCondition[row].UpdateCell();
                 }
             }
             this.tableLocal.UpdateTable();

@@ -124,7 +124,7 @@ namespace DecisionTableCreator
         /// </summary>
         public Boolean UpdateMissing()
         {
-            int i, q, testCase, totalTestCases;
+            int i, q, testCase, combination;
             int[] test = new int[this.tableLocal.TotalConditions];
             Boolean status = false, exitLoops = false;
 
@@ -139,13 +139,13 @@ namespace DecisionTableCreator
                     {
                         test[q] = 0;
                     }
-                    totalTestCases = i;
+                    combination = i;
                     // Fills bits from the right so condition 0 is the most significant bit: with 3
                     // conditions, i = 6 gives 1,1,0.
                     for (q = this.tableLocal.TotalConditions - 1; q >= 0; q--)
                     {
-                        test[q] = (totalTestCases % 2);
-                        totalTestCases /= 2;
+                        test[q] = (combination % 2);
+                        combination /= 2;
                     }
                     status = false;
                     for (testCase = 0; testCase < this.tableLocal.TotalTestCases; testCase++)

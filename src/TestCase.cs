@@ -417,13 +417,13 @@ namespace DecisionTableCreator
         private void ContextMenuAddSplitClick(object sender, EventArgs e)
         {
             int
-                splitCount = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
+                testCase = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
 
             // Split flags are only stored for indices below MaxSplit; clicks beyond that do
             // nothing.
-            if (splitCount < tableLocal.MaxSplit)
+            if (testCase < tableLocal.MaxSplit)
             {
-                tableLocal.Split[splitCount] = (int)SPLIT.ON;
+                tableLocal.Split[testCase] = (int)SPLIT.ON;
                 tableLocal.UpdateTable();
             }
         }
@@ -431,11 +431,11 @@ namespace DecisionTableCreator
         private void ContextMenuRemoveSplitClick(object sender, EventArgs e)
         {
             int
-                splitCount = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
+                testCase = Convert.ToInt16(this.Text, CultureInfo.InvariantCulture) - 1;
 
-            if (splitCount < tableLocal.MaxSplit)
+            if (testCase < tableLocal.MaxSplit)
             {
-                tableLocal.Split[splitCount] = (int)SPLIT.OFF;
+                tableLocal.Split[testCase] = (int)SPLIT.OFF;
                 tableLocal.UpdateTable();
             }
         }
